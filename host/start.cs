@@ -20,8 +20,9 @@ public static class start {
         Console.Write(Obrazovka());
         string riadok;
         while ((riadok = Console.ReadLine()) != null && riadok.Trim() != "q") {
-            if (int.TryParse(riadok, out int cislo) && cislo >= 1 && cislo <= Klikatelne().Count) {
-                Klikni(Klikatelne()[cislo - 1]);
+            List<GameObject> klikatelne = Klikatelne();
+            if (int.TryParse(riadok, out int cislo) && cislo >= 1 && cislo <= klikatelne.Count) {
+                Klikni(klikatelne[cislo - 1]);
             }
             Console.Write(Obrazovka());
         }

@@ -61,15 +61,18 @@ public static class start {
         }
     }
 
-    /// <summary>The active objects on the canvas, in drawing order.</summary>
-    public static List<GameObject> Plocha() {
+    /// <summary>Every object on the canvas, active or not, in drawing order.</summary>
+    public static List<GameObject> Objekty() {
         List<GameObject> objekty = new List<GameObject>();
         for (int i = 0; i < plocha.transform.childCount; i++) {
-            if (plocha.transform.GetChild(i).gameObject.activeSelf) {
-                objekty.Add(plocha.transform.GetChild(i).gameObject);
-            }
+            objekty.Add(plocha.transform.GetChild(i).gameObject);
         }
         return objekty;
+    }
+
+    /// <summary>The active objects on the canvas, in drawing order.</summary>
+    public static List<GameObject> Plocha() {
+        return Objekty().Where(o => o.activeSelf).ToList();
     }
 
     public static List<GameObject> Klikatelne() {

@@ -18,17 +18,9 @@ public class testy {
         start.Spusti(scena);
     }
 
-    static List<GameObject> VsetkyObjekty() {
-        List<GameObject> objekty = new List<GameObject>();
-        for (int i = 0; i < start.plocha.transform.childCount; i++) {
-            objekty.Add(start.plocha.transform.GetChild(i).gameObject);
-        }
-        return objekty;
-    }
-
     // Cards of one typ, active or not, in the order of their index in their list.
     static List<card> Karty(char typ) {
-        return VsetkyObjekty().Select(o => o.GetComponent<card>()).Where(k => k != null && k.typ == typ).OrderBy(k => k.cislo).ToList();
+        return start.Objekty().Select(o => o.GetComponent<card>()).Where(k => k != null && k.typ == typ).OrderBy(k => k.cislo).ToList();
     }
 
     // The centre's faces (not the suit tiles), bottom first.
@@ -95,7 +87,7 @@ public class testy {
         Assert.True(Karty('s').All(k => !k.gameObject.activeSelf));
         Assert.Single(Stred());
         Assert.Equal(13, Karty('b').Count(k => !k.gameObject.activeSelf));
-        Assert.Equal(managerMenu.menaKariet.Take(24).OrderBy(m => m), VsetkyObjekty().Where(o => o.GetComponent<card>()?.typ is 'h' or 'k' or 's' or 'b').Select(Obrazok).OrderBy(m => m));
+        Assert.Equal(managerMenu.menaKariet.Take(24).OrderBy(m => m), start.Objekty().Where(o => o.GetComponent<card>()?.typ is 'h' or 'k' or 's' or 'b').Select(Obrazok).OrderBy(m => m));
     }
 
     [Fact]

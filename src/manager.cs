@@ -419,6 +419,11 @@ public class manager : MonoBehaviour {
                 item.GetComponent<Image>().rectTransform.SetSiblingIndex(99);
                 item.SetActive(true);
                 yield return new WaitForSeconds(0.3f);
+                // A suit clicked meanwhile hides or marks this tile and ends the choice, so the
+                // remaining tiles stay hidden.
+                if (!item.activeSelf || item.GetComponent<card>().typ != 'f') {
+                    break;
+                }
             }
         } else {
             // A non-queen card passes the turn straight to the opponent. A queen waits for the

@@ -138,6 +138,15 @@ public class testy {
         Klikni("gula");
         Assert.DoesNotContain(Karty('f'), k => k.gameObject.activeSelf);
         Assert.Same(gula, Vrch());
+
+        // A suit clicked before all four tiles show ends the choice: the rest stay hidden.
+        Spusti("game", 0, 0);
+        Nastav(Vrch(), "z9");
+        Nastav(Karty('h')[0], "zq");
+        Karty('h')[0].OnPointerClick(null);
+        PlayerLoop.RunUntilIdle(() => Karty('f').Any(k => k.gameObject.activeSelf));
+        Klikni(Karty('f').Single(k => k.gameObject.activeSelf));
+        Assert.DoesNotContain(Karty('f'), k => k.gameObject.activeSelf);
     }
 
     [Fact]

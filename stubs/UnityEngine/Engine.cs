@@ -144,9 +144,9 @@ namespace UnityEngine {
             }
         }
 
-        /// <summary>Runs frames until no coroutine waits and no scene is to be loaded.</summary>
-        public static void RunUntilIdle() {
-            while (true) {
+        /// <summary>Runs frames until no coroutine waits and no scene is to be loaded, or until stop holds.</summary>
+        public static void RunUntilIdle(Func<bool> stop = null) {
+            while (stop == null || !stop()) {
                 if (SceneManager.pending != null) {
                     string sceneName = SceneManager.pending;
                     SceneManager.pending = null;

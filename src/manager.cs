@@ -498,7 +498,7 @@ public class manager : MonoBehaviour {
             skore[i].AddComponent<RectTransform>();
             skore[i].transform.SetParent(plocha.transform, false);
             skore[i].AddComponent<Text>();
-            skore[i].GetComponent<Text>().font = (Font)Resources.Load("font");
+            skore[i].GetComponent<Text>().font = Resources.Load<Font>("font");
             skore[i].GetComponent<Text>().fontSize = velkostSupera / 5;
             skore[i].GetComponent<Text>().fontStyle = FontStyle.Italic;
             skore[i].GetComponent<Text>().alignment = TextAnchor.MiddleCenter;

@@ -43,7 +43,7 @@ public class managerCongrat : MonoBehaviour {
 			skore[i].AddComponent<RectTransform>();
 			skore[i].transform.SetParent(plochaCongrat.transform, false);
 			skore[i].AddComponent<Text>();
-			skore[i].GetComponent<Text>().font = (Font)Resources.Load("font");
+			skore[i].GetComponent<Text>().font = Resources.Load<Font>("font");
 			skore[i].GetComponent<Text>().fontSize = velkostSupera / 5;
 			skore[i].GetComponent<Text>().fontStyle = FontStyle.Bold;
 			skore[i].GetComponent<Text>().alignment = TextAnchor.MiddleCenter;

@@ -192,8 +192,6 @@ namespace UnityEngine {
     /// <summary>There is no art: each asset is a blank placeholder that carries the name asked for.</summary>
     public static class Resources {
         public static T Load<T>(string path) where T : Object, new() { return new T { name = path }; }
-        // The scripts load only the font without a type.
-        public static Object Load(string path) { return Load<Font>(path); }
     }
 
     /// <summary>Saved integers, kept in PlayerPrefs.txt in the working directory.</summary>

@@ -189,13 +189,13 @@ public class manager : MonoBehaviour {
             poradieKariet[i] = -1;
         }
 		for (int i = 0; i < 24; i++) {
-            int tmp;
+            int miesto;
 			do {
-                tmp = Random.Range(0, 24);
-			} while (poradieKariet[tmp] != -1);
+                miesto = Random.Range(0, 24);
+			} while (poradieKariet[miesto] != -1);
             // The slot order is the dealing order: slot 0 is the first center card, slots 1..5 go
             // to the player, 6..10 go to the opponent, and 11..23 form the draw pile.
-            poradieKariet[tmp] = i;
+            poradieKariet[miesto] = i;
 		}
 
 		listStredneKarty.Add(new GameObject());
@@ -393,17 +393,17 @@ public class manager : MonoBehaviour {
             StartCoroutine(animaciaSkore(true));
             yield return new WaitForSeconds(0.5f);
         } else if (listStredneKarty[listStredneKarty.Count-1].GetComponent<card>().hodnota == 'q') {
-            int tmp;
+            int cisloFarby;
 			if (farbaZvolenejKarty == 'z') {
-                tmp = 0;
+                cisloFarby = 0;
             } else if (farbaZvolenejKarty == 'c') {
-                tmp = 1;
+                cisloFarby = 1;
             } else if (farbaZvolenejKarty == 'g') {
-                tmp = 2;
+                cisloFarby = 2;
             } else {
-                tmp = 3;
+                cisloFarby = 3;
             }
-            volbaFarby[tmp].SetActive(false);
+            volbaFarby[cisloFarby].SetActive(false);
             // Lays the four suit tiles in a 2x2 grid over the center card, offset by a third of
             // the card size. They are marked typ 'f' so that a click goes to the suit-choice
             // branch.
@@ -450,23 +450,23 @@ public class manager : MonoBehaviour {
                 farbaZvolenejKarty = listStredneKarty[listStredneKarty.Count - 1].GetComponent<card>().farba;
             }
 
-            int tmp;
+            int cisloFarby;
             if (farbaZvolenejKarty == 'z') {
-				tmp = 0;
+				cisloFarby = 0;
 			} else if (farbaZvolenejKarty == 'c') {
-				tmp = 1;
+				cisloFarby = 1;
 			} else if (farbaZvolenejKarty == 'g') {
-				tmp = 2;
+				cisloFarby = 2;
 			} else {
-				tmp = 3;
+				cisloFarby = 3;
 			}
             // Shows the chosen suit's tile on the center card as a full-size, non-clickable marker
             // (typ 'k').
-            volbaFarby[tmp].transform.position = new Vector2(Screen.width / 3 - 10, Screen.height / 3);
-            volbaFarby[tmp].GetComponent<card>().typ = 'k';
-            volbaFarby[tmp].GetComponent<Image>().rectTransform.sizeDelta = new Vector2(sirkaKarty, vyskaKarty);
-            volbaFarby[tmp].GetComponent<Image>().rectTransform.SetSiblingIndex(99);
-            volbaFarby[tmp].SetActive(true);
+            volbaFarby[cisloFarby].transform.position = new Vector2(Screen.width / 3 - 10, Screen.height / 3);
+            volbaFarby[cisloFarby].GetComponent<card>().typ = 'k';
+            volbaFarby[cisloFarby].GetComponent<Image>().rectTransform.sizeDelta = new Vector2(sirkaKarty, vyskaKarty);
+            volbaFarby[cisloFarby].GetComponent<Image>().rectTransform.SetSiblingIndex(99);
+            volbaFarby[cisloFarby].SetActive(true);
         }
 
         // The opponent wins when its hand is empty. Otherwise input returns to the player.

@@ -211,9 +211,7 @@ public class managerSelect : MonoBehaviour {
 
 		//zatvorenie
 		if (pocetBodov < managerMenu.bodySuperov[zobrazenySuper]) {
-			Color tmpColorSuper = super.GetComponent<Image>().color;
-			tmpColorSuper = Color.black;
-			super.GetComponent<Image>().color = tmpColorSuper;
+			super.GetComponent<Image>().color = Color.black;
 			super.GetComponent<linkSelect>().id = '0';
 		}
 		else {
@@ -235,7 +233,7 @@ public class managerSelect : MonoBehaviour {
 
 		// The avatar starts fully transparent so it fades in while rising.
 		Color tmpColorSuper = avatarSupera.GetComponent<Image>().color;
-		tmpColorSuper.a = 000f;
+		tmpColorSuper.a = 0f;
 		avatarSupera.GetComponent<Image>().color = tmpColorSuper;
 
 		//avatar na poziciu vypadu

@@ -503,7 +503,7 @@ public class manager : MonoBehaviour {
             skore[i].GetComponent<Text>().fontStyle = FontStyle.Italic;
             skore[i].GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
             skore[i].GetComponent<RectTransform>().sizeDelta = new Vector2(Screen.width, velkostSupera/4);
-            skore[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
+            skore[i].GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
         }
         skore[0].GetComponent<Text>().color = new Color(0, 0, 150);
         skore[0].transform.position = new Vector2(Screen.width/2, (((Screen.height/3) - velkostSupera*0.6f)/2));
@@ -645,7 +645,7 @@ public class manager : MonoBehaviour {
                         listBalikoveKarty[listBalikoveKarty.Count - 1].GetComponent<card>().typ = 'b';
                         listBalikoveKarty[listBalikoveKarty.Count - 1].GetComponent<card>().cislo = listBalikoveKarty.Count-1;
                         listBalikoveKarty[listBalikoveKarty.Count - 1].GetComponent<Image>().rectTransform.SetSiblingIndex(99);
-                        listBalikoveKarty[listBalikoveKarty.Count - 1].transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+                        listBalikoveKarty[listBalikoveKarty.Count - 1].transform.rotation = Quaternion.identity;
                         listBalikoveKarty[listBalikoveKarty.Count - 1].transform.position = new Vector2(2*(Screen.width/3) + 40, Screen.height/3 + 30);
                         listBalikoveKarty[listBalikoveKarty.Count - 1].SetActive(false);
                     }
@@ -734,7 +734,7 @@ public class manager : MonoBehaviour {
                             listBalikoveKarty[listBalikoveKarty.Count - 1].GetComponent<card>().typ = 'b';
                             listBalikoveKarty[listBalikoveKarty.Count - 1].GetComponent<card>().cislo = listBalikoveKarty.Count-1;
                             listBalikoveKarty[listBalikoveKarty.Count - 1].GetComponent<Image>().rectTransform.SetSiblingIndex(99);
-                            listBalikoveKarty[listBalikoveKarty.Count - 1].transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+                            listBalikoveKarty[listBalikoveKarty.Count - 1].transform.rotation = Quaternion.identity;
                             listBalikoveKarty[listBalikoveKarty.Count - 1].transform.position = new Vector2(2*(Screen.width/3) + 40, Screen.height/3 + 30);
                             listBalikoveKarty[listBalikoveKarty.Count - 1].SetActive(false);
                         }

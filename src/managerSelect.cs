@@ -118,7 +118,7 @@ public class managerSelect : MonoBehaviour {
 			skore[i].GetComponent<Text>().fontStyle = FontStyle.Bold;
 			skore[i].GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
 			skore[i].GetComponent<RectTransform>().sizeDelta = new Vector2(Screen.width, velkostSupera / 4);
-			skore[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
+			skore[i].GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 		}
 		// Color takes components in the 0 to 1 range, so 150 is treated as fully saturated.
 		skore[0].GetComponent<Text>().color = new Color(0, 0, 150);
@@ -215,7 +215,7 @@ public class managerSelect : MonoBehaviour {
 			super.GetComponent<linkSelect>().id = '0';
 		}
 		else {
-			super.GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
+			super.GetComponent<Image>().color = Color.white;
 			super.GetComponent<linkSelect>().id = 'c';
 		}
 	}

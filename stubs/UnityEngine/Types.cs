@@ -7,6 +7,7 @@ namespace UnityEngine {
         public float x;
         public float y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
+        public static Vector2 zero { get { return new Vector2(0, 0); } }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
     }
@@ -21,6 +22,7 @@ namespace UnityEngine {
     public struct Quaternion {
         public Vector3 eulerAngles;
         public static Quaternion Euler(Vector3 euler) { return new Quaternion { eulerAngles = euler }; }
+        public static Quaternion identity { get { return new Quaternion(); } }
     }
 
     public struct Color {
@@ -31,6 +33,7 @@ namespace UnityEngine {
         public Color(float r, float g, float b) : this(r, g, b, 1f) { }
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public static Color black { get { return new Color(0, 0, 0); } }
+        public static Color white { get { return new Color(1, 1, 1); } }
     }
 
     public enum FontStyle { Bold, Italic }

@@ -176,9 +176,8 @@ public class manager : MonoBehaviour {
             yield return new WaitForSeconds(0.2f);
         }
 
-        // Only the top card of the decorative face-down stack gets a card component. The card
-        // script is not shown here, but the draw branch in KliknutieKarty handles typ 'n', which
-        // this is presumably the click target for.
+        // Only the top card of the decorative face-down stack gets a card component. It keeps
+        // typ 'n', so a click on it goes to the draw branch in KliknutieKarty.
         kartyZozadu[3].AddComponent<card>();
 
         // Builds a random permutation of 0..23. Each value i goes into a randomly chosen slot that
